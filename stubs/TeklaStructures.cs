@@ -184,7 +184,8 @@ namespace Tekla.Structures.Model
 		/// <summary>Keeps the beam in the model, its contour points turned from the current plane into global coordinates.</summary>
 		public bool Insert()
 		{
-			TransformationPlane plane = new Model().GetWorkPlaneHandler().GetCurrentTransformationPlane();
+			Model model = new Model();
+			TransformationPlane plane = model.GetWorkPlaneHandler().GetCurrentTransformationPlane();
 			foreach (ContourPoint point in Contour.ContourPoints)
 			{
 				Point global = plane.ToGlobal(point);
@@ -192,7 +193,7 @@ namespace Tekla.Structures.Model
 				point.Y = global.Y;
 				point.Z = global.Z;
 			}
-			new Model().Parts.Add(this);
+			model.Parts.Add(this);
 			return true;
 		}
 	}
