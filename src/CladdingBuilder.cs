@@ -218,12 +218,11 @@ namespace CS_Border_cladding_profiles_Net_m023
 				int remainderIndex;
 
 				// Puts the remainder piece in the middle of the row. With an even count the index
-				// is count / 2. With an odd count, integer division is followed by truncation, so
-				// a count of 3 gives 1 - 0.5, which truncates to 0.
+				// is count / 2. With an odd count it is count / 2 - 0.5, so a count of 3 gives 1.
 				if (count % 2 == 0)
 					remainderIndex = count / 2;
 				else
-					remainderIndex = (int)(count / 2 - 0.5);
+					remainderIndex = (int)(count / 2.0 - 0.5);
 
 				count++;
 
@@ -256,10 +255,10 @@ namespace CS_Border_cladding_profiles_Net_m023
 			if (mode != 4 || distanceCount <= 0)
 				return;
 
-			// In reverse the layout runs back from a point set by the Y spread of p5 and p6, and
-			// it is centred by half of width minus overlap.
+			// In reverse the layout runs back from the end of the row, and it is centred by half
+			// of width minus overlap.
 			if (reverse)
-				startPoint.X = Math.Abs(input.p6.Y - input.p5.Y) - (width - overlap) / 2;
+				startPoint.X = startPoint.X + length - (width - overlap) / 2;
 			else
 				startPoint.X = startPoint.X - overlap / 2 - width / 2;
 
@@ -271,7 +270,7 @@ namespace CS_Border_cladding_profiles_Net_m023
 				if (!(distance <= 0))
 				{
 					// The last positive distance ends the row, so it gets no joint piece after it.
-					if (index == distances.Count - 1)
+					if (index == distances.Count(d => d > 0) - 1)
 						return;
 
 					if (reverse)
@@ -364,9 +363,7 @@ namespace CS_Border_cladding_profiles_Net_m023
 
 			Point upPoint = new Point(0, input.InsertionOffsetY, -input.InsertionOffsetZ);
 
-			// This row passes Thickness1, not Thickness2, as the plate thickness. The layout
-			// settings come from row 2.
-			CreateProfile(2, profileType, input.PartPrefix2, input.PartStartNumber2, input.AssemblyPrefix2, input.AssemblyStartNumber2, input.Material2, input.Name2, input.Class2, input.UserAttribute2, startOffset, endOffset, length, input.Thickness1, input.DistributionMode2, upPoint, input.Finish2);
+			CreateProfile(2, profileType, input.PartPrefix2, input.PartStartNumber2, input.AssemblyPrefix2, input.AssemblyStartNumber2, input.Material2, input.Name2, input.Class2, input.UserAttribute2, startOffset, endOffset, length, input.Thickness2, input.DistributionMode2, upPoint, input.Finish2);
 		}
 
 		void BothEdgesRow3()
@@ -381,10 +378,9 @@ namespace CS_Border_cladding_profiles_Net_m023
 
 			Point upPoint = new Point(0, input.InsertionOffsetY, -input.InsertionOffsetZ);
 
-			// This row takes the row 1 layout, numbering, material, name and user attribute, but
-			// uses its own class, thickness, mode and finish. Its reduced Overlap3 is not what the
-			// row 1 layout reads.
-			CreateProfile(1, profileType, input.PartPrefix1, input.PartStartNumber1, input.AssemblyPrefix1, input.AssemblyStartNumber1, input.Material1, input.Name1, input.Class3, input.UserAttribute1, startOffset, endOffset, length, input.Thickness3, input.DistributionMode3, upPoint, input.Finish3);
+			// This row takes the row 1 numbering, material, name and user attribute, but uses its
+			// own layout, class, thickness, mode and finish.
+			CreateProfile(3, profileType, input.PartPrefix1, input.PartStartNumber1, input.AssemblyPrefix1, input.AssemblyStartNumber1, input.Material1, input.Name1, input.Class3, input.UserAttribute1, startOffset, endOffset, length, input.Thickness3, input.DistributionMode3, upPoint, input.Finish3);
 		}
 
 		void BothEdgesRow1()
@@ -772,10 +768,13 @@ namespace CS_Border_cladding_profiles_Net_m023
 			int distanceCount;
 			GetRowSettings(row, out pieceLength, out overlap, out startPiece, out endPiece, out reverse, out distances, out distanceCount, out rowThickness);
 
-			// When the start piece alone covers the length, the whole length is also created here,
-			// before the mode branches run.
-			if (cs_net_lib.Compare.GE(startPiece, length))
+			// When the start piece alone covers the length, the whole length is one piece and the
+			// mode branches do not run. Mode 4 has no start piece.
+			if (mode != 4 && cs_net_lib.Compare.GE(startPiece, length))
+			{
 				CreatePart(profileType, startPoint, thickness, length, material, partClass, userAttribute, partPrefix, partStartNumber, assemblyPrefix, assemblyStartNumber, name, finish);
+				return;
+			}
 
 			if (mode == 1)
 			{
@@ -872,7 +871,7 @@ namespace CS_Border_cladding_profiles_Net_m023
 				if (count % 2 == 0)
 					remainderIndex = count / 2;
 				else
-					remainderIndex = (int)(count / 2 - 0.5);
+					remainderIndex = (int)(count / 2.0 - 0.5);
 
 				count++;
 
@@ -905,10 +904,10 @@ namespace CS_Border_cladding_profiles_Net_m023
 
 			if (distanceCount > 0)
 			{
-				// Reverse starts at the Y spread of p5 and p6 and moves back by each distance
-				// before placing that piece.
+				// Reverse starts at the end of the row and moves back by each distance before
+				// placing that piece.
 				if (reverse)
-					startPoint.X = Math.Abs(input.p6.Y - input.p5.Y);
+					startPoint.X = startPoint.X + length;
 
 				foreach (double distance in distances)
 				{

@@ -84,6 +84,13 @@ public class CladdingTests
 		// that point itself.
 		Assert.All(parts.SelectMany(p => p.Contour.ContourPoints), p => Assert.Equal(500, (p.X - 1000) * 0.6 + (p.Y - 2000) * 0.8, 6));
 		Assert.Contains("1300,2400,3000", Contour(parts[1]));
+		// Row 2 has its own thickness, and row 3 its own layout.
+		Assert.StartsWith("<38062>1<", parts[1].Profile.ProfileString);
+		data.DistributionMode3 = 1;
+		data.StartPieceLength3 = 1000;
+		data.PieceLength3 = 3000;
+		data.Overlap3 = 100;
+		Assert.Equal("500:1000 1400:3000 4300:700", Layout(data, 5000, "row3"));
 	}
 
 	[Fact]
@@ -102,6 +109,7 @@ public class CladdingTests
 	[Theory]
 	[InlineData(1, 0, 5000, 1000, 0, "0:1000 900:2000 2800:2000 4700:300")]
 	[InlineData(1, 1, 5000, 1000, 0, "0:300 200:2000 2100:2000 4000:1000")]
+	[InlineData(1, 0, 800, 1000, 0, "0:800")]
 	[InlineData(2, 0, 6000, 800, 500, "0:800 700:2000 2600:2000 4500:1100 5500:500")]
 	[InlineData(3, 0, 7000, 1000, 1000, "0:1000 900:2000 2800:1400 4100:2000 6000:1000")]
 	public void RowLayouts(int mode, int reverse, double length, double startPiece, double endPiece, string expected)
@@ -124,6 +132,10 @@ public class CladdingTests
 		data.Distances2 = "2*1500 1000";
 
 		Assert.Equal("0:1500 1400:1500 2800:1000", Layout(data, 3800, "row2"));
+
+		// Reversed, the list runs back from the end of the row.
+		data.ReverseDirection2 = 1;
+		Assert.Equal("2300:1500 900:1500 0:1000", Layout(data, 3800, "row2"));
 	}
 
 	[Fact]
