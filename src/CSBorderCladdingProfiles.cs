@@ -34,10 +34,10 @@ namespace CS_Border_cladding_profiles_Net_m023
 
 		public override bool Run(List<InputDefinition> Input)
 		{
-			data.p5 = (Point)Input[0].GetInput();
-			data.p6 = (Point)Input[1].GetInput();
+			data.edgeStart = (Point)Input[0].GetInput();
+			data.edgeEnd = (Point)Input[1].GetInput();
 
-			double edgeLength = Math.Sqrt(Math.Pow(data.p6.X - data.p5.X, 2) + Math.Pow(data.p6.Y - data.p5.Y, 2) + Math.Pow(data.p6.Z - data.p5.Z, 2));
+			double edgeLength = Math.Sqrt(Math.Pow(data.edgeEnd.X - data.edgeStart.X, 2) + Math.Pow(data.edgeEnd.Y - data.edgeStart.Y, 2) + Math.Pow(data.edgeEnd.Z - data.edgeStart.Z, 2));
 			data.TotalLength = edgeLength - data.StartOffset - data.EndOffset;
 
 			new CladdingBuilder(this, data);

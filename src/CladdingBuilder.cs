@@ -29,8 +29,8 @@ namespace CS_Border_cladding_profiles_Net_m023
 {
 	/// <summary>
 	/// Builds the sheet-metal parts for one plugin run. Every point handed to CreatePart is in the
-	/// local work plane set up in the constructor, where X runs along the picked edge from p5
-	/// towards p6.
+	/// local work plane set up in the constructor, where X runs along the picked edge from
+	/// edgeStart towards edgeEnd.
 	/// </summary>
 	class CladdingBuilder
 	{
@@ -44,10 +44,10 @@ namespace CS_Border_cladding_profiles_Net_m023
 			input = _Input;
 
 			#region Set plane
-			// The local X axis runs from p5 to p6. The Z axis is the cross product of a downward
-			// vector with X, so it lies horizontal and square to the edge. For this the edge must
-			// not be vertical, or the cross product is a zero vector.
-			Tekla.Structures.Geometry3d.Vector xaxis = new Tekla.Structures.Geometry3d.Vector(input.p6.X - input.p5.X, input.p6.Y - input.p5.Y, input.p6.Z - input.p5.Z);
+			// The local X axis runs from edgeStart to edgeEnd. The Z axis is the cross product of a
+			// downward vector with X, so it lies horizontal and square to the edge. For this the
+			// edge must not be vertical, or the cross product is a zero vector.
+			Tekla.Structures.Geometry3d.Vector xaxis = new Tekla.Structures.Geometry3d.Vector(input.edgeEnd.X - input.edgeStart.X, input.edgeEnd.Y - input.edgeStart.Y, input.edgeEnd.Z - input.edgeStart.Z);
 			Tekla.Structures.Geometry3d.Vector upx = new Tekla.Structures.Geometry3d.Vector(0, 0, -1000);
 			Tekla.Structures.Geometry3d.Vector yaxis = xaxis;
 			Tekla.Structures.Geometry3d.Vector zaxis = upx.Cross(xaxis);
@@ -56,8 +56,8 @@ namespace CS_Border_cladding_profiles_Net_m023
 			// coordinates.
 			plane = new SetPlane(input.model);
 
-			plane.AddPoints(new Tekla.Structures.Geometry3d.Point[] { input.p6 });
-			plane.Begin(input.p5, yaxis, zaxis);
+			plane.AddPoints(new Tekla.Structures.Geometry3d.Point[] { input.edgeEnd });
+			plane.Begin(input.edgeStart, yaxis, zaxis);
 			#endregion
 
 			#region Call methods

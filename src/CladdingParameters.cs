@@ -5,13 +5,13 @@ using Tekla.Structures.Plugins;
 namespace CS_Border_cladding_profiles_Net_m023
 {
 	/// <summary>
-	/// The plug-in's data: the host fills each StructuresField from the plug-in's attributes. model, p5,
-	/// p6 and TotalLength are set by the plug-in class.
+	/// The plug-in's data: the host fills each StructuresField from the plug-in's attributes. model,
+	/// edgeStart, edgeEnd and TotalLength are set by the plug-in class.
 	/// </summary>
 	public class CladdingParameters
 	{
 		public Model model;
-		public Point p5, p6;
+		public Point edgeStart, edgeEnd;
 		public double TotalLength;
 
 		[StructuresField("AssemblyStartNumber1")]

@@ -48,11 +48,11 @@ public class CladdingTests
 	}
 
 	/// <summary>Runs the plug-in as the host does, on two picked points, and returns the parts it inserted.</summary>
-	static List<PolyBeam> Run(CladdingParameters data, Point p5, Point p6)
+	static List<PolyBeam> Run(CladdingParameters data, Point edgeStart, Point edgeEnd)
 	{
 		List<Part> parts = new Model().Parts;
 		parts.Clear();
-		new CSBorderCladdingProfiles(data).Run(new List<InputDefinition> { new InputDefinition(p5), new InputDefinition(p6) });
+		new CSBorderCladdingProfiles(data).Run(new List<InputDefinition> { new InputDefinition(edgeStart), new InputDefinition(edgeEnd) });
 		return parts.Cast<PolyBeam>().ToList();
 	}
 
@@ -80,8 +80,8 @@ public class CladdingTests
 
 		Assert.Equal(new[] { "row1", "row2", "row3" }, parts.Select(p => p.Class));
 		Assert.Equal(3, parts.Select(Contour).Distinct().Count());
-		// Every cross-section stands square to the edge, 500 along it from p5, and row 2 starts at
-		// that point itself.
+		// Every cross-section stands square to the edge, 500 along it from edgeStart, and row 2
+		// starts at that point itself.
 		Assert.All(parts.SelectMany(p => p.Contour.ContourPoints), p => Assert.Equal(500, (p.X - 1000) * 0.6 + (p.Y - 2000) * 0.8, 6));
 		Assert.Contains("1300,2400,3000", Contour(parts[1]));
 		// Row 2 has its own thickness, and row 3 its own layout.
