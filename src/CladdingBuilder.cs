@@ -34,30 +34,29 @@ namespace CS_Border_cladding_profiles_Net_m023
 	/// </summary>
 	class CladdingBuilder
 	{
-		readonly CSBorderCladdingProfiles mainForm;
+		readonly CSBorderCladdingProfiles plugin;
 		readonly CladdingParameters input;
 		SetPlane plane;
 
-		public CladdingBuilder(CSBorderCladdingProfiles _MainForm, CladdingParameters _Input)
+		public CladdingBuilder(CSBorderCladdingProfiles _Plugin, CladdingParameters _Input)
 		{
-			mainForm = _MainForm;
+			plugin = _Plugin;
 			input = _Input;
 
 			#region Set plane
-			// The local X axis runs from edgeStart to edgeEnd. The Z axis is the cross product of a
+			// The local X axis runs from edgeStart to edgeEnd. The Y axis is the cross product of a
 			// downward vector with X, so it lies horizontal and square to the edge. For this the
 			// edge must not be vertical, or the cross product is a zero vector.
-			Tekla.Structures.Geometry3d.Vector xaxis = new Tekla.Structures.Geometry3d.Vector(input.edgeEnd.X - input.edgeStart.X, input.edgeEnd.Y - input.edgeStart.Y, input.edgeEnd.Z - input.edgeStart.Z);
-			Tekla.Structures.Geometry3d.Vector upx = new Tekla.Structures.Geometry3d.Vector(0, 0, -1000);
-			Tekla.Structures.Geometry3d.Vector yaxis = xaxis;
-			Tekla.Structures.Geometry3d.Vector zaxis = upx.Cross(xaxis);
+			Vector xaxis = new Vector(input.edgeEnd.X - input.edgeStart.X, input.edgeEnd.Y - input.edgeStart.Y, input.edgeEnd.Z - input.edgeStart.Z);
+			Vector down = new Vector(0, 0, -1000);
+			Vector yaxis = down.Cross(xaxis);
 			// The plane must be begun before any part is created and ended after the last one. All
 			// contour points are local, so parts made outside Begin/End would land in global
 			// coordinates.
 			plane = new SetPlane(input.model);
 
-			plane.AddPoints(new Tekla.Structures.Geometry3d.Point[] { input.edgeEnd });
-			plane.Begin(input.edgeStart, yaxis, zaxis);
+			plane.AddPoints(new Point[] { input.edgeEnd });
+			plane.Begin(input.edgeStart, xaxis, yaxis);
 			#endregion
 
 			#region Call methods
