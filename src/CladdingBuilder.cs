@@ -104,9 +104,9 @@ namespace CS_Border_cladding_profiles_Net_m023
 
 			// Z is negated, so a positive InsertionOffsetZ moves the parts down in the local
 			// plane.
-			Point upPoint = new Point(0, input.InsertionOffsetY, -input.InsertionOffsetZ);
+			Point insertionPoint = new Point(0, input.InsertionOffsetY, -input.InsertionOffsetZ);
 
-			CreateDrainageProfiles(1, profileType, input.DrainageThickness, input.DrainagePartPrefix, input.DrainagePartStartNumber, input.DrainageAssemblyPrefix, input.DrainageAssemblyStartNumber, input.DrainageMaterial, input.DrainageName, input.DrainageClass, input.DrainageUserAttribute, input.DrainageFinish, Position.PlaneEnum.RIGHT, startOffset, endOffset, length, input.DistributionMode1, upPoint, Position.DepthEnum.BEHIND, 0, 0);
+			CreateDrainageProfiles(1, profileType, input.DrainageThickness, input.DrainagePartPrefix, input.DrainagePartStartNumber, input.DrainageAssemblyPrefix, input.DrainageAssemblyStartNumber, input.DrainageMaterial, input.DrainageName, input.DrainageClass, input.DrainageUserAttribute, input.DrainageFinish, Position.PlaneEnum.RIGHT, startOffset, endOffset, length, input.DistributionMode1, insertionPoint, Position.DepthEnum.BEHIND, 0, 0);
 
 			return true;
 		}
@@ -330,9 +330,9 @@ namespace CS_Border_cladding_profiles_Net_m023
 			if (length < input.Overlap1)
 				input.Overlap1 = length / 2;
 
-			Point upPoint = new Point(0, input.InsertionOffsetY, -input.InsertionOffsetZ);
+			Point insertionPoint = new Point(0, input.InsertionOffsetY, -input.InsertionOffsetZ);
 
-			CreateProfile(1, profileType, input.PartPrefix1, input.PartStartNumber1, input.AssemblyPrefix1, input.AssemblyStartNumber1, input.Material1, input.Name1, input.Class1, input.UserAttribute1, startOffset, endOffset, length, input.Thickness1, input.DistributionMode1, upPoint, input.Finish1);
+			CreateProfile(1, profileType, input.PartPrefix1, input.PartStartNumber1, input.AssemblyPrefix1, input.AssemblyStartNumber1, input.Material1, input.Name1, input.Class1, input.UserAttribute1, startOffset, endOffset, length, input.Thickness1, input.DistributionMode1, insertionPoint, input.Finish1);
 		}
 
 		void TopEdgeRow2()
@@ -345,9 +345,9 @@ namespace CS_Border_cladding_profiles_Net_m023
 			if (length < input.Overlap2)
 				input.Overlap2 = length / 2;
 
-			Point upPoint = new Point(0, input.InsertionOffsetY, -input.InsertionOffsetZ);
+			Point insertionPoint = new Point(0, input.InsertionOffsetY, -input.InsertionOffsetZ);
 
-			CreateProfile(2, profileType, input.PartPrefix2, input.PartStartNumber2, input.AssemblyPrefix2, input.AssemblyStartNumber2, input.Material2, input.Name2, input.Class2, input.UserAttribute2, startOffset, endOffset, length, input.Thickness2, input.DistributionMode2, upPoint, input.Finish2);
+			CreateProfile(2, profileType, input.PartPrefix2, input.PartStartNumber2, input.AssemblyPrefix2, input.AssemblyStartNumber2, input.Material2, input.Name2, input.Class2, input.UserAttribute2, startOffset, endOffset, length, input.Thickness2, input.DistributionMode2, insertionPoint, input.Finish2);
 		}
 
 		void BothEdgesRow2()
@@ -360,9 +360,9 @@ namespace CS_Border_cladding_profiles_Net_m023
 			if (length < input.Overlap2)
 				input.Overlap2 = length / 2;
 
-			Point upPoint = new Point(0, input.InsertionOffsetY, -input.InsertionOffsetZ);
+			Point insertionPoint = new Point(0, input.InsertionOffsetY, -input.InsertionOffsetZ);
 
-			CreateProfile(2, profileType, input.PartPrefix2, input.PartStartNumber2, input.AssemblyPrefix2, input.AssemblyStartNumber2, input.Material2, input.Name2, input.Class2, input.UserAttribute2, startOffset, endOffset, length, input.Thickness2, input.DistributionMode2, upPoint, input.Finish2);
+			CreateProfile(2, profileType, input.PartPrefix2, input.PartStartNumber2, input.AssemblyPrefix2, input.AssemblyStartNumber2, input.Material2, input.Name2, input.Class2, input.UserAttribute2, startOffset, endOffset, length, input.Thickness2, input.DistributionMode2, insertionPoint, input.Finish2);
 		}
 
 		void BothEdgesRow3()
@@ -375,11 +375,11 @@ namespace CS_Border_cladding_profiles_Net_m023
 			if (length < input.Overlap3)
 				input.Overlap3 = length / 2;
 
-			Point upPoint = new Point(0, input.InsertionOffsetY, -input.InsertionOffsetZ);
+			Point insertionPoint = new Point(0, input.InsertionOffsetY, -input.InsertionOffsetZ);
 
 			// This row takes the row 1 numbering, material, name and user attribute, but uses its
 			// own layout, class, thickness, mode and finish.
-			CreateProfile(3, profileType, input.PartPrefix1, input.PartStartNumber1, input.AssemblyPrefix1, input.AssemblyStartNumber1, input.Material1, input.Name1, input.Class3, input.UserAttribute1, startOffset, endOffset, length, input.Thickness3, input.DistributionMode3, upPoint, input.Finish3);
+			CreateProfile(3, profileType, input.PartPrefix1, input.PartStartNumber1, input.AssemblyPrefix1, input.AssemblyStartNumber1, input.Material1, input.Name1, input.Class3, input.UserAttribute1, startOffset, endOffset, length, input.Thickness3, input.DistributionMode3, insertionPoint, input.Finish3);
 		}
 
 		void BothEdgesRow1()
@@ -392,9 +392,9 @@ namespace CS_Border_cladding_profiles_Net_m023
 			if (length < input.Overlap1)
 				input.Overlap1 = length / 2;
 
-			Point upPoint = new Point(0, input.InsertionOffsetY, -input.InsertionOffsetZ);
+			Point insertionPoint = new Point(0, input.InsertionOffsetY, -input.InsertionOffsetZ);
 
-			CreateProfile(1, profileType, input.PartPrefix1, input.PartStartNumber1, input.AssemblyPrefix1, input.AssemblyStartNumber1, input.Material1, input.Name1, input.Class1, input.UserAttribute1, startOffset, endOffset, length, input.Thickness1, input.DistributionMode1, upPoint, input.Finish1);
+			CreateProfile(1, profileType, input.PartPrefix1, input.PartStartNumber1, input.AssemblyPrefix1, input.AssemblyStartNumber1, input.Material1, input.Name1, input.Class1, input.UserAttribute1, startOffset, endOffset, length, input.Thickness1, input.DistributionMode1, insertionPoint, input.Finish1);
 		}
 
 		/// <summary>
@@ -402,18 +402,18 @@ namespace CS_Border_cladding_profiles_Net_m023
 		/// 1 also needs the four top-edge widths and heights when all of FrontWidth, BackWidth and
 		/// LowerLegHeight are nonzero, and any other mode is refused.
 		/// </summary>
-		bool AllowedToCreateBeam(double value)
+		bool AllowedToCreateBeam(double thickness)
 		{
-			bool doesContain = true;
+			bool allowed = true;
 
-			if (value == 0)
-				doesContain = false;
+			if (thickness == 0)
+				allowed = false;
 
 			if (input.EdgeProtection == 0 || input.FrontWidth == 0 || input.BackWidth == 0 || input.LowerLegHeight == 0)
 			{
 				if (input.TopWidth == 0)
-					doesContain = false;
-				return doesContain;
+					allowed = false;
+				return allowed;
 			}
 
 			if (input.EdgeProtection != 1)
@@ -422,7 +422,7 @@ namespace CS_Border_cladding_profiles_Net_m023
 			if (input.TopWidth == 0 || input.EdgeWidth == 0 || input.InnerWidth == 0 || input.InnerHeight == 0)
 				return false;
 
-			return doesContain;
+			return allowed;
 		}
 
 		/// <summary>
