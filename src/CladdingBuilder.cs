@@ -1039,57 +1039,57 @@ namespace CS_Border_cladding_profiles_Net_m023
 		}
 
 		/// <summary>
-		/// Reads space-separated values into showAlso and adds them to what is already there. A
+		/// Reads the space-separated values of text and adds them to what values already holds. A
 		/// token "3*500", or one with x or X, adds the value 3 times. A token that cannot be read
 		/// adds nothing. The return value is the total count in the list.
 		/// </summary>
-		int Parse(string s, ref List<double> showAlso)
+		int Parse(string text, ref List<double> values)
 		{
-			CultureInfo ci = new CultureInfo(StringTable.GetString(38045));
+			CultureInfo culture = new CultureInfo(StringTable.GetString(38045));
 
 			// An empty string returns 0 and leaves the list as it is.
-			if (s.Length == 0) return 0;
+			if (text.Length == 0) return 0;
 
-			double n = 0;
+			double value = 0;
 
-			foreach (string t in s.Split(' '))
+			foreach (string token in text.Split(' '))
 					{
-						int iMult;
+						int multiplier;
 
-						if (t.IndexOfAny(new char[] { '*', 'x', 'X' }) == -1)
+						if (token.IndexOfAny(new char[] { '*', 'x', 'X' }) == -1)
 						{
 							try
 							{
 								// The value is read as a float, so very long decimals lose
 								// precision before they are stored as a double.
-								n = float.Parse(t, ci);
-								iMult = 1;
+								value = float.Parse(token, culture);
+								multiplier = 1;
 							}
 							catch (Exception)
 							{
-								iMult = 0;
+								multiplier = 0;
 							}
 						}
 						else
 						{
-							string[] sa = t.Split(new char[] { '*', 'x', 'X' });
+							string[] parts = token.Split(new char[] { '*', 'x', 'X' });
 							try
 							{
-								iMult = int.Parse(sa[0], ci);
-								n = float.Parse(sa[1], ci);
+								multiplier = int.Parse(parts[0], culture);
+								value = float.Parse(parts[1], culture);
 							}
 							catch (Exception)
 							{
-								iMult = 0;
+								multiplier = 0;
 							}
 						}
-						for (int i = 0; i < iMult; i++)
+						for (int i = 0; i < multiplier; i++)
 						{
-                            showAlso.Add(n);
+                            values.Add(value);
                         }
 					}
 			
-			return (showAlso.Count);
+			return values.Count;
 		}
 
 		string GetString(double number)
