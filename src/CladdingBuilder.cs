@@ -117,7 +117,7 @@ namespace CS_Border_cladding_profiles_Net_m023
 		/// made. The plane, depth and offset arguments are not used here. startPoint is changed in
 		/// place.
 		/// </summary>
-		void CreateDrainageProfiles(int row, string profileType, double thickness, string partPrefix, int partStartNumber, string assemblyPrefix, int assemblyStartNumber, string material, string name, string partClass, string userAttribute, string finish, Position.PlaneEnum planePosition, double startOffset, double endOffset, double length, int mode, Point startPoint, Position.DepthEnum setDepth = Position.DepthEnum.BEHIND, double setOffsetDep = 0, double setOffsetPlane = 0)
+		void CreateDrainageProfiles(int row, string profileType, double thickness, string partPrefix, int partStartNumber, string assemblyPrefix, int assemblyStartNumber, string material, string name, string partClass, string userAttribute, string finish, Position.PlaneEnum planePosition, double startOffset, double endOffset, double length, int mode, Point startPoint, Position.DepthEnum depth = Position.DepthEnum.BEHIND, double depthOffset = 0, double planeOffset = 0)
 		{
 			startPoint.X = startPoint.X + startOffset;
 
